@@ -174,3 +174,96 @@ public class JobTests : Play
         Assert.Equal(0, golds.childCount);
     }
 }
+
+public class RoundTests : Play
+{
+    /// <summary>Ends the first round as its last enemy's death would.</summary>
+    static void EndRound()
+    {
+        Load("Level");
+        Do("1");
+        player.GetComponent<Health>().TakeDamage(2);
+        game.enemiesLeft = 0;
+        Do("1");
+    }
+
+    [Fact]
+    public void RoundEndsIntoTheSkillMenuAndStartBeginsTheNextWave()
+    {
+        EndRound();
+        Assert.NotNull(GameObject.Find("SkillMenu"));
+        Assert.Null(GameObject.Find("UI"));
+        Assert.False(player.GetComponent<Player>().allowedFireing);
+        Assert.False(player.GetComponent<Health>().canTakeDamage);
+        player.transform.position = new Vector3(3, 2);
+        Do("click Start", "1");
+        Assert.Null(GameObject.Find("SkillMenu"));
+        Assert.Equal("Wave 2", Text("Wave"));
+        Assert.Equal("5", Text("Kills"));
+        Assert.Equal(0, player.transform.position.x);
+        Assert.Equal(1, Fill(player));
+        Assert.NotNull(GameObject.Find("UI"));
+        Do("300");
+        Assert.Equal(5, Count<Enemy>());
+    }
+
+    [Fact]
+    public void RoundWinButtonHidesItAndOpensTheSkillMenu()
+    {
+        Load("Level");
+        Inactive("RoundWin").SetActive(true);
+        Do("1", "click Continue");
+        Assert.Null(GameObject.Find("RoundWin"));
+        Assert.NotNull(GameObject.Find("SkillMenu"));
+    }
+
+    [Fact]
+    public void SkillsCostGoldRisingByTheirSurchargeUntilTheBarIsFull()
+    {
+        EndRound();
+        game.gold = 54;
+        Do("click Health", "click Speed", "click Magnet", "click Damage", "1");
+        Assert.Equal(12, player.GetComponent<Health>().maxHealth);
+        Assert.Equal(5, player.GetComponent<Player>().speed);
+        Assert.True(Field<bool>(player.GetComponent<GoldMagnet>(), "isActive"));
+        Assert.Equal(1, player.GetComponent<Player>().damage);
+        Assert.Equal("19", Text("Points"));
+        Assert.Equal("15", Text("HealthCost"));
+        Assert.Equal("20", Text("DamageCost"));
+        Assert.Equal(0, Get<UnityEngine.UI.Image>("DamageLevel").fillAmount);
+    }
+
+    [Fact]
+    public void EscapePausesAndResumesExceptOverTheSkillMenuAndExitLeavesTimeRunning()
+    {
+        Load("Level");
+        Do("1 Escape", "mouse 700 300", "10 Space");
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(0, Count<Projectile>());
+        Do("1 Escape");
+        Assert.Equal(1, Time.timeScale);
+        Do("1", "1 Escape", "click Resume", "1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Null(GameObject.Find("Pause"));
+        Inactive("SkillMenu").SetActive(true);
+        Do("1 Escape");
+        Assert.Null(GameObject.Find("Pause"));
+        Inactive("SkillMenu").SetActive(false);
+        Do("1", "1 Escape", "click Exit", "1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.NotNull(GameObject.Find("Splash"));
+    }
+
+    [Fact]
+    public void HoldingAKeyOnGameOverReloadsTheLevelAndLettingGoDrains()
+    {
+        Load("Level");
+        Do("1");
+        player.GetComponent<Health>().TakeDamage(10);
+        Do("1", "50 K", "10");
+        Assert.Equal(0.2f, Field<UnityEngine.UI.Image>(Object.FindObjectOfType<GameOverMenu>(), "bar").fillAmount, 3);
+        Do("90 K");
+        Assert.NotNull(player);
+        Assert.Null(GameObject.Find("GameOver"));
+    }
+}

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -38,6 +39,9 @@ public abstract class Play
     /// <summary>A clone of the first wave's melee (0) or ranged (1) enemy prefab.</summary>
     protected static GameObject Spawn(int kind, float x, float y) =>
         Object.Instantiate(game.waves[0].sortOfEnemies[kind], new Vector3(x, y), Quaternion.identity);
+
+    /// <summary>Finds an inactive object too, as the inspector would.</summary>
+    protected static GameObject Inactive(string name) => Engine.scene.First(g => g.name == name);
 
     protected static int Count<T>() where T : Object => Object.FindObjectsOfType<T>().Length;
 }
