@@ -27,7 +27,6 @@ namespace UnityEngine
         public Vector3(float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
 
         public static Vector3 zero => default;
-        public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
 
         /// <summary>A vector too short to have a direction normalizes to zero.</summary>
