@@ -12,7 +12,7 @@ public class AudioScript : MonoBehaviour {
     }
 
     private void Update() {
-        if (Input.GetMouseButton(0) || Input.GetKey(KeyCode.Space)) {
+        if ((Input.GetMouseButton(0) || Input.GetKey(KeyCode.Space)) && !ShootS.isPlaying) {
             ShootS.Play();
         }
     }

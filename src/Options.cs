@@ -33,6 +33,6 @@ public class Options : MonoBehaviour
     public void AcceptChanges()
     {
         // Only the sound value is applied here.
-        AudioListener.volume = soundValue;
+        AudioListener.volume = soundValue / 100f;
     }
 }

@@ -47,8 +47,7 @@ public class TransitionToNextMenu : MonoBehaviour
         {
             Transition();
         }
-
-        if ( ifCertainTime == true)
+        else if ( ifCertainTime == true)
         {
             // The serialized value is counted down in place; with 2 seconds at 60 fps it reaches
             // zero after about 120 frames.
@@ -66,8 +65,7 @@ public class TransitionToNextMenu : MonoBehaviour
        // The next menu is made a sibling under the same parent, so it appears in the same canvas
        // spot.
        Instantiate( nextMenu, gameObject.transform.parent );
-       // Destroy takes effect at the end of the frame, so a key press and an expired timer in one
-       // frame both call Transition and create two menus.
+       // Destroy takes effect at the end of the frame, so Update transitions at most once a frame.
        Destroy( gameObject );
     }
 }

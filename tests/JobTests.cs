@@ -52,7 +52,7 @@ public class JobTests : Play
         Assert.Equal("SOUND: 40%", Text("SoundText"));
         Assert.Equal("MUSIC: 70%", Text("MusicText"));
         Do("click Accept", "click Back", "1");
-        Assert.Equal(40, AudioListener.volume);
+        Assert.Equal(0.4f, AudioListener.volume);
         Assert.NotNull(GameObject.Find("MainMenu"));
     }
 
@@ -80,7 +80,8 @@ public class JobTests : Play
         Load("Level");
         Do("mouse 700 300", "24 Space");
         Assert.Equal(4, Count<Projectile>());
-        Assert.True(Get<AudioSource>("Player").isPlaying);
+        AudioSource sound = Get<AudioSource>("Player");
+        Assert.True(sound.isPlaying && sound.time > 0.1f);
         Do("36 Space");
         Assert.All(Object.FindObjectsOfType<Projectile>(), shot => Assert.InRange(shot.transform.position.x, 0.5f, 7));
         GameObject enemy = Spawn(0, 3, 0);
