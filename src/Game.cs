@@ -39,15 +39,15 @@ public class Game : MonoBehaviour {
         stage++;
         GetAllEnemies();
 
-        player.transform.position = new Vector2(0f, 0f);
+        player.transform.position = Vector2.zero;
         player.GetComponent<Player>().allowedFireing = true;
         player.GetComponent<Health>().ResetHealth();
         player.GetComponent<Health>().canTakeDamage = true;
 
-        EnemySpawner[] spawner = FindObjectsOfType(typeof(EnemySpawner)) as EnemySpawner[];
-        foreach (EnemySpawner temp in spawner)
+        EnemySpawner[] spawners = FindObjectsOfType<EnemySpawner>();
+        foreach (EnemySpawner spawner in spawners)
         {
-            temp.startSpawner();
+            spawner.startSpawner();
         }
     }
 
@@ -62,7 +62,7 @@ public class Game : MonoBehaviour {
 
     private void Update() {
         // The round ends only once every enemy is dead and no coin remains under "Golds".
-        if (GameObject.Find("Golds").gameObject.transform.childCount == 0 && enemiesLeft == 0) {
+        if (GameObject.Find("Golds").transform.childCount == 0 && enemiesLeft == 0) {
             RoundEnd();
         }
     }

@@ -1,6 +1,5 @@
 // A stand-in for the Unity engine, not the engine itself: objects, components and transforms,
 // with only the members that the game's scripts and the start program call.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,16 +25,7 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object => (T[])FindObjectsOfType(typeof(T));
-
-        /// <summary>The array is of the asked type, as the engine's is.</summary>
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            Component[] found = Engine.Live().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
-            Object[] result = (Object[])Array.CreateInstance(type, found.Length);
-            Array.Copy(found, result, found.Length);
-            return result;
-        }
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.Live().SelectMany(g => g.components).OfType<T>().ToArray();
     }
 
     public class GameObject : Object
@@ -45,7 +35,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf { get; internal set; } = true;
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
         public GameObject(string name)
