@@ -91,7 +91,7 @@ public class Enemy : MonoBehaviour {
                 case typeOfEnemy.Ranged:
                     if (counter <= 0) {
                         counter = cooldown;
-                        Arrow arrowTemp = Instantiate(arrow, spawner.position, Quaternion.LookRotation(target.transform.position - spawner.transform.position));
+                        Arrow arrowTemp = Instantiate(arrow, spawner.position, Quaternion.LookRotation(target.transform.position - spawner.position));
                         // Needs an object named "Arrows" in the scene.
                         arrowTemp.transform.parent = GameObject.Find("Arrows").transform;
                         arrowTemp.speed = projectileSpeed;

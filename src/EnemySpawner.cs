@@ -44,7 +44,7 @@ public class EnemySpawner : MonoBehaviour
             // Consumes the wave's counts in place, so several spawners share and split one wave's
             // total.
             while (game.waves[game.stage - 1].numEnemies[i] != 0) {
-                GameObject enemy = Instantiate(game.waves[game.stage - 1].sortOfEnemies[i], transform.position, Quaternion.Euler(Vector3.zero));
+                Instantiate(game.waves[game.stage - 1].sortOfEnemies[i], transform.position, Quaternion.Euler(Vector3.zero));
                 game.waves[game.stage - 1].numEnemies[i]--;
                 yield return new WaitForSeconds(spawnWait);
             }

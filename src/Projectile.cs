@@ -32,7 +32,7 @@ public class Projectile : MonoBehaviour {
         if (other.gameObject.CompareTag("Enemy")) {
             other.gameObject.GetComponent<Health>().TakeDamage(damage);
 
-            GameObject firePrefab = Instantiate(fireExplosion, transform.position, transform.rotation);
+            Instantiate(fireExplosion, transform.position, transform.rotation);
 
             Destroy(gameObject);
 		}

@@ -33,10 +33,7 @@ public class TransitionToNextMenu : MonoBehaviour
 
         if ( ifClickedThisButton != null)
         {
-             // GetComponent on the Button itself returns the same Button, so btn and
-             // ifClickedThisButton are the same object.
-             Button btn = ifClickedThisButton.GetComponent<Button>();
-             btn.onClick.AddListener(Transition);
+             ifClickedThisButton.onClick.AddListener(Transition);
         }
     }
 
