@@ -15,10 +15,10 @@ public class EnemySpawner : MonoBehaviour
     [SerializeField]
     private Game game;
 
+    private bool stop; // Soll der Spawner stoppen
     /// <summary>
     /// Rerolled every frame; each spawn waits for whatever value was current when it yielded.
     /// </summary>
-    private bool stop; // Soll der Spawner stoppen
     private float spawnWait;
 
     private void Start()
