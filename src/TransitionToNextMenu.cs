@@ -62,7 +62,7 @@ public class TransitionToNextMenu : MonoBehaviour
        // The next menu is made a sibling under the same parent, so it appears in the same canvas
        // spot.
        Instantiate( nextMenu, gameObject.transform.parent );
-       // Destroy takes effect at the end of the frame, so Update transitions at most once a frame.
+       // Destroy takes effect at the end of the frame; Update's else-if keeps this to one call a frame.
        Destroy( gameObject );
     }
 }
